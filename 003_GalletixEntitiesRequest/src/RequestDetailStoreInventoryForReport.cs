@@ -1,0 +1,10 @@
+namespace Galletix.Entities.Request
+{
+    /// <summary>
+    /// Carries only the store id for the inventory report.
+    /// </summary>
+    public class RequestDetailStoreInventoryForReport
+    {
+        public int storeId { get; set; }
+    }
+}

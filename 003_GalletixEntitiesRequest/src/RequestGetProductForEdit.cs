@@ -1,0 +1,10 @@
+namespace Galletix.Entities.Request
+{
+    /// <summary>
+    /// Carries only the id of the product to load for editing.
+    /// </summary>
+    public class RequestGetProductForEdit
+    {
+        public int productId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galletix.Entities.Request
+{
+    /// <summary>
+    /// Carries only the id of one wholesale order.
+    /// </summary>
+    public class RequestOrderWholesaleId
+    {
+        public int wholesaleOrderId { get; set; }
+    }
+}

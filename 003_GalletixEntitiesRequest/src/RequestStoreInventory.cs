@@ -1,0 +1,10 @@
+namespace Galletix.Entities.Request
+{
+    /// <summary>
+    /// Declares no members, so any JSON body binds to an empty instance.
+    /// </summary>
+    public class RequestStoreInventory
+    {
+    }
+
+}
