@@ -1,4 +1,3 @@
-using GalletixApi.Entities;
 using Welmetro.Entities;
 using Welmetro.Data.Interfaces;
 using Welmetro.Entities.Request;

@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request
+namespace Welmetro.Entities.Request
 {
     /// <summary>
     /// Paging and filters for the inventory lines of one store.

@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request
+namespace Welmetro.Entities.Request
 {
     /// <summary>
     /// Carries the partial sponsor name used to fill a dropdown.

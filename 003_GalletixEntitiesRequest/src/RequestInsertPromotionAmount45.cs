@@ -1,6 +1,6 @@
 using System;
 
-namespace Galletix.Entities.Request;
+namespace Welmetro.Entities.Request;
 
 public partial class RequestInsertPromotionAmount45
 {

@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request
+namespace Welmetro.Entities.Request
 {
     /// <summary>
     /// Carries only a location id.

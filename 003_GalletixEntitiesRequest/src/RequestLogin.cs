@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request
+namespace Welmetro.Entities.Request
 {
     /// <summary>
     /// Login credentials. UserId is a string here, unlike the int user ids in other requests.

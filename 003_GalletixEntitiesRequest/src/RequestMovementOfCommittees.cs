@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request
+namespace Welmetro.Entities.Request
 {
     /// <summary>
     /// Paging and filter shape for listing a member's commission movements.

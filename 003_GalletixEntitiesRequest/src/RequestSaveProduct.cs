@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Galletix.Entities.Request;
+namespace Welmetro.Entities.Request;
 
 public partial class RequestSaveProduct
 {

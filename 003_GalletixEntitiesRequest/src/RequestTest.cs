@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request;
+namespace Welmetro.Entities.Request;
 
 public partial class RequestTest
 {

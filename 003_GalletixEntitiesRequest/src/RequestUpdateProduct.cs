@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request;
+namespace Welmetro.Entities.Request;
 using System.Collections.Generic;
 
 public partial class RequestUpdateProduct

@@ -1,4 +1,4 @@
-namespace Galletix.Entities.Request
+namespace Welmetro.Entities.Request
 {
     /// <summary>
     /// Member profile as edited by an admin.
@@ -53,6 +53,9 @@ namespace Galletix.Entities.Request
         public string BankAccount { get; set; }
 
         public string InterbankAccount { get; set; }
+        public DateTime BirthDateTime { get; set; }
+        public DateTime LastModifierTime { get; set; }
+        public int LastModifierUser { get; set; }
 
     }
 }

@@ -1,0 +1,1 @@
+SELECT TypePaymentId, Name FROM TypePayments;

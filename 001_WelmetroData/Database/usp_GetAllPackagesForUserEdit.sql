@@ -1,0 +1,1 @@
+SELECT PackageId, Name FROM Packages;

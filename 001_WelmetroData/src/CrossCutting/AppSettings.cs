@@ -1,0 +1,7 @@
+namespace Welmetro.CrossCutting
+{
+    public static class AppSettings
+    {
+        public static string DefaultConnection { get; set; }
+    }
+}

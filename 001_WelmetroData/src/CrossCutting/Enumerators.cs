@@ -1,0 +1,14 @@
+namespace Welmetro.CrossCutting.Enumerators
+{
+    public enum TypeMessagePromotionYapa
+    {
+        NotQualifyToPurchaseProduct = 1,
+        PromotionNotActive = 2,
+        NoAdmittedByPackage = 3
+    }
+
+    public enum TypeApplicationLog
+    {
+        Information = 1
+    }
+}

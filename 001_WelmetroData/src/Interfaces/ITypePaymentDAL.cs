@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Welmetro.Entities;
+using Welmetro.Entities.Request;
+
+namespace Welmetro.Data.Interfaces
+{
+    public interface ITypePaymentDAL
+    {
+        List<TypePayment> GetTypePayments();
+        List<TypePayment> GetTypePaymentsForEditPurchase();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Welmetro.Entities;
+
+public class DataForRecalculationTravelPoints
+{
+    public int UserId { get; set; }
+    public double RealPoints { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Welmetro.Entities;
+
+public class DetailStoreInventoryReport
+{
+    public string ProductName { get; set; }
+    public int Quantity { get; set; }
+}

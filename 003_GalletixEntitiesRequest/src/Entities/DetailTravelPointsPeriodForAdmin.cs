@@ -1,0 +1,5 @@
+namespace Welmetro.Entities;
+
+public class DetailTravelPointsPeriodForAdmin : TravelPointsPeriod
+{
+}

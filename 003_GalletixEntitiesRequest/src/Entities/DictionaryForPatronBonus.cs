@@ -1,0 +1,6 @@
+namespace Welmetro.Entities;
+
+public class DictionaryForPatronBonus : DictionaryForRetirementBonus
+{
+    public int PackageId { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Welmetro.Entities;
+
+public class DictionaryForRetirementBonus
+{
+    public double Percentage { get; set; }
+    public int RangeId { get; set; }
+}

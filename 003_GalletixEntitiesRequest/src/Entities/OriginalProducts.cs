@@ -1,0 +1,7 @@
+namespace Welmetro.Entities;
+
+public class OriginalProducts
+{
+    public int OriginalProductId { get; set; }
+    public int Quantity { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Welmetro.Entities;
+
+public class PatronDropDown
+{
+    public int UserId { get; set; }
+    public string Names { get; set; }
+}

@@ -1,0 +1,7 @@
+using Welmetro.Entities.Request;
+
+namespace Welmetro.Entities;
+
+public class PromotionAmount45Detail : RequestEditablePromotionAmount45
+{
+}

@@ -1,0 +1,7 @@
+namespace Welmetro.Entities;
+
+public class PurchaseCommissionWholesale
+{
+    public int StoreId { get; set; }
+    public double CommissionWholesale { get; set; }
+}

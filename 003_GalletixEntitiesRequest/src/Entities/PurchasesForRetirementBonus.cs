@@ -1,0 +1,7 @@
+namespace Welmetro.Entities;
+
+public class PurchasesForRetirementBonus
+{
+    public int UserId { get; set; }
+    public double RealPoints { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Welmetro.Entities;
+
+public class UserEvaluationForTeamBonus : UserEvaluationForSchoolBonus
+{
+    public double Elite { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Welmetro.Entities;
+
+public class UserNetworkForPatronBonus : UserNetworkForRetirementBonus
+{
+    public int PackageId { get; set; }
+}

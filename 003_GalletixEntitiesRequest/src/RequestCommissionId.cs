@@ -1,0 +1,6 @@
+namespace Welmetro.Entities.Request;
+
+public class RequestCommissionId
+{
+    public int CommissionId { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Welmetro.Entities.Request;
+
+public class RequestCommissionPeriodId
+{
+    public int CommissionPeriodId { get; set; }
+}

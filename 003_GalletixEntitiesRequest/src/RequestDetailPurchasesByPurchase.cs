@@ -1,0 +1,8 @@
+namespace Welmetro.Entities.Request;
+
+public class RequestDetailPurchasesByPurchase
+{
+    public int number { get; set; }
+    public int size { get; set; }
+    public int purchaseId { get; set; }
+}

@@ -1,0 +1,7 @@
+using Welmetro.Entities;
+
+namespace Welmetro.Entities.Request;
+
+public class RequestInformationWholesaleProfile : InformationWholesaleProfile
+{
+}

@@ -1,0 +1,6 @@
+namespace Welmetro.Entities.Request;
+
+public class RequestStoreId
+{
+    public int storeId { get; set; }
+}

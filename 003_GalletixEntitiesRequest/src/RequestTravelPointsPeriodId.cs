@@ -1,0 +1,6 @@
+namespace Welmetro.Entities.Request;
+
+public class RequestTravelPointsPeriodId
+{
+    public int TravelPointsPeriodId { get; set; }
+}

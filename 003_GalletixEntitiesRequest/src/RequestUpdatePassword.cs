@@ -1,0 +1,7 @@
+namespace Welmetro.Entities.Request;
+
+public class RequestUpdatePassword
+{
+    public int UserId { get; set; }
+    public string Password { get; set; }
+}
