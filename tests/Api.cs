@@ -7,7 +7,7 @@ namespace Welmetro.Tests;
 public class Api : WebApplicationFactory<Program>
 {
     public static readonly string Root = FindRoot();
-    private readonly string database = Path.Combine(Path.GetTempPath(), $"welmetro-{Guid.NewGuid():N}.db");
+    public string Database { get; } = Path.Combine(Path.GetTempPath(), $"welmetro-{Guid.NewGuid():N}.db");
 
     private static string FindRoot()
     {
@@ -19,7 +19,7 @@ public class Api : WebApplicationFactory<Program>
 
     protected override void ConfigureWebHost(IWebHostBuilder builder) =>
         builder.UseSetting("ConnectionStrings:DefaultConnection",
-            $"Data Source={database};Procedures={Path.Combine(Root, "001_WelmetroData", "Database")}");
+            $"Data Source={Database};Procedures={Path.Combine(Root, "001_WelmetroData", "Database")}");
 
     public async Task<T> Get<T>(string url) => await CreateClient().GetFromJsonAsync<T>(url);
 

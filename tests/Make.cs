@@ -22,14 +22,14 @@ public static class Make
     }
 
     public static async Task<int> Product(Api api, string name = null, double price = 10, double networkPoints = 10, string category = "Galletas",
-        string productPackageJson = "", bool original = true, bool active = true)
+        string productPackageJson = "", bool original = true, bool active = true, string code = "")
     {
         name ??= Unique("Product");
         Assert.True(await api.Post<bool>("/api/Product/SaveProduct", new
         {
             productName = name, description = "Caja", imageName = "caja.png", price, category, activationPoints = networkPoints, networkPoints,
             pointsWholesale = networkPoints / 2, discount = 0, isOriginalProduct = original, multipack = 1, active, wholesaleVisualisable = true,
-            productPackageJson
+            productPackageJson, codeGalletix = code
         }));
         var found = await api.Post<List<ProductAutocomplete>>("/api/Product/GetDropDownProduct", new { productName = name });
         return found.Single().ProductId;
