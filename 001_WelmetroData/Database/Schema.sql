@@ -32,11 +32,11 @@ CREATE TABLE Products (ProductId INTEGER PRIMARY KEY, ProductName TEXT, Descript
   Active INTEGER, WholesaleVisualisable INTEGER, CreationTime TEXT, LastModifierTime TEXT, CreationUser INTEGER, LastModifierUser INTEGER);
 CREATE TABLE ProductPackages (ProductId INTEGER, OriginalProductId INTEGER, Quantity INTEGER);
 CREATE TABLE StoreInventory (StoreInventoryId INTEGER PRIMARY KEY, StoreId INTEGER, ProductId INTEGER, Quantity INTEGER DEFAULT 0, FreeStock INTEGER DEFAULT 0);
-CREATE TABLE CompulsoryProducts (TypePurchaseId INTEGER, ProductId INTEGER);
-CREATE TABLE PromotionPuntaSalProducts (ProductId INTEGER PRIMARY KEY);
+CREATE TABLE CompulsoryProducts (TypePurchaseId INTEGER, CodeGalletix TEXT);
+CREATE TABLE PromotionPuntaSalProducts (CodeGalletix TEXT PRIMARY KEY);
 CREATE TABLE PromotionAmount45 (PromotionAmountId INTEGER PRIMARY KEY, PointsEvaluated REAL, Quantity INTEGER, StartDatePromotionEvaluation TEXT, EndDatePromotionEvaluation TEXT,
   StartDatePromotionRun TEXT, EndDatePromotionRun TEXT, Active INTEGER, CreationTime TEXT, LastModifierTime TEXT, CreationUser INTEGER, LastModifierUser INTEGER);
-CREATE TABLE PromotionAmount45Products (ProductId INTEGER PRIMARY KEY);
+CREATE TABLE PromotionAmount45Products (CodeGalletix TEXT PRIMARY KEY);
 CREATE TABLE AdditionalScorePromotion (AdditionalScorePromotionId INTEGER PRIMARY KEY, AdditionalPercentage REAL, StartDate TEXT, EndDate TEXT);
 CREATE TABLE Purchases (PurchaseId INTEGER PRIMARY KEY, UserId INTEGER, GrossAmount REAL, NetAmount REAL, RealPoints REAL, PromotionPoints REAL, PointsWholesale REAL, Quantity INTEGER,
   StoreId INTEGER, StatusPurchase TEXT, ShippingStatus TEXT, TypePurchaseId INTEGER, Receipt TEXT, DocumentReceipt TEXT, TypeDocumentReceipt TEXT, TypePayment TEXT, PaymentDate TEXT,
@@ -51,13 +51,27 @@ CREATE TABLE OrderWholesaleDetail (WholesaleOrderDetailId INTEGER PRIMARY KEY, W
 CREATE TABLE PaymentDepositWholesale (WholesaleOrderId INTEGER PRIMARY KEY, PaymentDate TEXT, Bank TEXT, ImageUrl TEXT, OperatingNumber TEXT, CreationTime TEXT, LastModifierTime TEXT,
   CreationUser INTEGER, LastModifierUser INTEGER);
 CREATE TABLE ApplicationLog (ApplicationLogId INTEGER PRIMARY KEY, Message TEXT, TypeLog INTEGER, CreationTime TEXT);
+CREATE VIEW UserAdminView AS SELECT u.UserId, u.Names, u.LastName, u.RecognitionName, u.TypeDocument, u.Document, u.Phone, r.Name MaxRange,
+  p.Names || ' ' || p.LastName Patron, p.Phone PatronPhone, k.Name PackageName, k.Amount PackageAmount, strftime('%d/%m/%Y', u.CreationTime) CreationDate,
+  strftime('%H:%M:%S', u.CreationTime) CreationHour, strftime('%d/%m/%Y', b.PaymentDate) PaymentDate, strftime('%H:%M:%S', b.PaymentDate) PaymentHour,
+  s.StoreName, u.Mail, strftime('%d/%m/%Y', u.BirthDate) BirthDate, u.DepartmentId Department, u.ProvinceId Province, u.DistrictId District,
+  u.AccountStatus, u.PatronId, u.PackageId, u.CreationTime
+FROM Users u LEFT JOIN Ranges r ON r.RangeId = u.RangeId LEFT JOIN Users p ON p.UserId = u.PatronId LEFT JOIN Packages k ON k.PackageId = u.PackageId
+  LEFT JOIN Stores s ON s.StoreId = u.StoreId
+  LEFT JOIN (SELECT UserId, min(PaymentDate) PaymentDate FROM Purchases WHERE TypePurchaseId = 1 GROUP BY UserId) b ON b.UserId = u.UserId;
 
 INSERT INTO Stores (StoreId, StoreName, Address, IsWholesale, Amount) VALUES (1, 'Almacen Central', 'Av. Principal 100', 0, 0), (2, 'Mayorista Norte', 'Jr. Norte 200', 1, 500);
 INSERT INTO Packages VALUES (1, 'Pack Basico', 100, 0.1), (2, 'Pack Ejecutivo', 300, 0.2), (3, 'Pack Premium', 600, 0.3), (4, 'Pack Elite', 1000, 0.4);
 INSERT INTO Ranges VALUES (1, 'Socio'), (2, 'Bronce'), (3, 'Plata'), (4, 'Oro'), (5, 'Platino'), (6, 'Rubi'), (7, 'Esmeralda'), (8, 'Diamante'), (9, 'Doble Diamante');
 INSERT INTO TypePayments (Name, ForEditPurchase) VALUES ('Deposito', 1), ('Canje', 1), ('Canje Adicional', 1), ('Saldo Disponible', 0);
 INSERT INTO TypePurchases VALUES (1, 'Afiliacion', 1, 0, 0, 0), (2, 'Recompra', 2, 20, 0, 0.25), (3, 'Viaje', 3, 20, 0, 0.25);
+INSERT INTO CompulsoryProducts VALUES (1, 'KIT');
 INSERT INTO NetworkPeriods VALUES (1, 'Periodo Actual', date('now', 'start of month'), date('now', 'start of month', '+1 month', '-1 day'), 1);
-INSERT INTO CommissionPeriods VALUES (1, 'Periodo Actual', date('now', 'start of month'), date('now', 'start of month', '+1 month', '-1 day'), 1);
+INSERT INTO CommissionPeriods VALUES (1, 'Periodo Actual', date('now', 'start of month'), date('now', 'start of month', '+1 month', '-1 day'), 1),
+  (2, 'Periodo Anterior', date('now', 'start of month', '-1 month'), date('now', 'start of month', '-1 day'), 0),
+  (3, 'Periodo Antiguo', date('now', 'start of month', '-2 month'), date('now', 'start of month', '-1 month', '-1 day'), 0);
 INSERT INTO RulesTeamBonus VALUES (3, 200, 500), (4, 400, 1000);
 INSERT INTO RulesSchoolBonus (RangeId, NumberOfTimesWon, Amount) VALUES (2, 1, 100), (3, 2, 200), (4, 3, 300);
+INSERT INTO PromotionPuntaSalProducts VALUES ('PUNTASAL');
+INSERT INTO PromotionAmount45Products VALUES ('YAPA');
+INSERT INTO AdditionalScorePromotion VALUES (1, 0.2, date('now', '-1 year'), date('now', '+10 years'));

@@ -297,7 +297,7 @@ namespace Welmetro.Domain
                     System.Globalization.CultureInfo.InvariantCulture),
                 Bank = userProfile.Bank,
                 BankAccount = userProfile.BankAccount,
-                InterbankAccount = userProfile.BankAccount
+                InterbankAccount = userProfile.InterbankAccount
             };
         }
 

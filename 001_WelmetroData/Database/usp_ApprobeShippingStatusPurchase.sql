@@ -1,0 +1,1 @@
+UPDATE Purchases SET ShippingStatus = 'Enviado' WHERE PurchaseId = @PurchaseId;

@@ -1,0 +1,1 @@
+UPDATE OrderWholesale SET StatusPurchase = 'Aprobado' WHERE WholesaleOrderId = @WholesaleOrderId;

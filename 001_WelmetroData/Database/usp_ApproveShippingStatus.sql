@@ -1,0 +1,1 @@
+UPDATE OrderWholesale SET ShippingStatus = 'Enviado' WHERE WholesaleOrderId = @WholesaleOrderId;

@@ -1,0 +1,1 @@
+UPDATE UserCommission SET RtiBonus = 0 WHERE CommissionPeriodId = @CommissionPeriodId;

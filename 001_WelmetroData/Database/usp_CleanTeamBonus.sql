@@ -1,0 +1,1 @@
+UPDATE UserCommission SET TeamBonus = 0 WHERE CommissionPeriodId = @CommissionPeriodId;

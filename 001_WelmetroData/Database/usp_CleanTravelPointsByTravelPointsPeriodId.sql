@@ -1,0 +1,1 @@
+UPDATE UserTravelPoints SET Points = 0 WHERE TravelPointsPeriodId = @TravelPointsPeriodId;

@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM Purchases WHERE StoreId = @StoreId;

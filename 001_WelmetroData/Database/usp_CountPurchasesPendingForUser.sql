@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM Purchases WHERE UserId = @UserId AND StatusPurchase = 'Pendiente';

@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM Stores WHERE StoreName LIKE '%' || IFNULL(@StoreName, '') || '%';

@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM TravelPointsPeriods WHERE IFNULL(@PeriodName, '') = '' OR PeriodName LIKE '%' || @PeriodName || '%';

@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM OrderWholesale WHERE StoreId = @StoreId;

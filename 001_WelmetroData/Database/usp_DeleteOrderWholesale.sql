@@ -1,0 +1,2 @@
+DELETE FROM OrderWholesaleDetail WHERE WholesaleOrderId = @WholesaleOrderId;
+DELETE FROM OrderWholesale WHERE WholesaleOrderId = @WholesaleOrderId;

@@ -1,0 +1,1 @@
+DELETE FROM PromotionAmount45 WHERE PromotionAmountId = @PromotionAmountId;

@@ -1,0 +1,3 @@
+DELETE FROM PurchaseDetail WHERE PurchaseId = @PurchaseId;
+DELETE FROM PaymentDeposit WHERE PurchaseId = @PurchaseId;
+DELETE FROM Purchases WHERE PurchaseId = @PurchaseId;

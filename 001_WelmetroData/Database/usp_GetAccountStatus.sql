@@ -1,0 +1,1 @@
+SELECT (SELECT AccountStatus FROM Users WHERE UserId = @UserId);

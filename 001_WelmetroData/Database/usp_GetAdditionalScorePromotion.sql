@@ -1,0 +1,1 @@
+SELECT AdditionalPercentage, StartDate, EndDate FROM AdditionalScorePromotion ORDER BY AdditionalScorePromotionId DESC LIMIT 1;

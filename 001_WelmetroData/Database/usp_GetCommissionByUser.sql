@@ -1,0 +1,2 @@
+SELECT c.*, p.PeriodName, c.PatronBonus + c.RetirementBonus + c.RtiBonus + c.ExtraBonus + c.TeamBonus + c.FreedomBonus + c.SchoolBonus + c.MarketingBonus AS TotalCommission
+FROM UserCommission c JOIN CommissionPeriods p ON p.CommissionPeriodId = c.CommissionPeriodId WHERE c.UserId = @UserId AND c.CommissionPeriodId = @CommissionPeriodId;

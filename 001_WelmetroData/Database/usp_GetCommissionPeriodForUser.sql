@@ -1,0 +1,1 @@
+SELECT CommissionPeriodId FROM CommissionPeriods WHERE Status = 1;

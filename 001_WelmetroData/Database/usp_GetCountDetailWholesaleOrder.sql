@@ -1,0 +1,1 @@
+SELECT COUNT(*) FROM OrderWholesaleDetail WHERE WholesaleOrderId = @WholesaleOrderId;

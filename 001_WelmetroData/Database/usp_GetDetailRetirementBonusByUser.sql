@@ -1,0 +1,1 @@
+SELECT * FROM DetailRetirementBonus WHERE CommissionId = @CommissionId;

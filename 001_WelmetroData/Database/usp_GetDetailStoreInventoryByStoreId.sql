@@ -1,0 +1,2 @@
+SELECT i.StoreInventoryId, i.ProductId, p.ProductName, i.Quantity, i.FreeStock FROM StoreInventory i JOIN Products p ON p.ProductId = i.ProductId
+WHERE i.StoreId = @StoreId AND p.ProductName LIKE '%' || IFNULL(@ProductName, '') || '%' ORDER BY i.ProductId LIMIT @Size OFFSET (@Number - 1) * @Size;

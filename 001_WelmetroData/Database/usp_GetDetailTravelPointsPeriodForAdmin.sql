@@ -1,0 +1,1 @@
+SELECT TravelPointsPeriodId, PeriodName, MinimumPoints, StartDate, EndDate, Status FROM TravelPointsPeriods WHERE TravelPointsPeriodId = @TravelPointsPeriodId;

@@ -1,0 +1,1 @@
+SELECT UserId, Names || ' ' || LastName Names FROM Users WHERE Names || ' ' || LastName LIKE '%' || @NamePatron || '%';

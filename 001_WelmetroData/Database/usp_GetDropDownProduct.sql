@@ -1,0 +1,1 @@
+SELECT ProductId, ProductName FROM Products WHERE ProductName LIKE '%' || IFNULL(@ProductName, '') || '%' ORDER BY ProductName;

@@ -1,0 +1,1 @@
+SELECT StoreId, StoreName, Amount FROM Stores WHERE StoreId = @StoreId;

@@ -1,0 +1,1 @@
+SELECT StoreId, StoreName, Address, Phone, Mail, Ruc FROM Stores WHERE StoreId = @StoreId;

@@ -1,0 +1,1 @@
+SELECT IsOriginalProduct FROM Products WHERE ProductId = @ProductId;

@@ -1,0 +1,1 @@
+SELECT Category FROM Products WHERE ProductId = @ProductId;

@@ -1,0 +1,1 @@
+SELECT NetworkPeriodId FROM NetworkPeriods WHERE Status = 1;

@@ -1,0 +1,1 @@
+SELECT OriginalProductId, Quantity FROM ProductPackages WHERE ProductId = @ProductId;

@@ -1,0 +1,1 @@
+SELECT IFNULL((SELECT PackageId FROM Users WHERE UserId = @UserId), 0);

@@ -1,0 +1,1 @@
+SELECT ProductId, PointsWholesale FROM Products WHERE ',' || @ProductIds || ',' LIKE '%,' || ProductId || ',%';

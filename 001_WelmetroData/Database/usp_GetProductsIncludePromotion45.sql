@@ -1,0 +1,1 @@
+SELECT p.ProductId FROM Products p JOIN PromotionAmount45Products y ON y.CodeGalletix = p.CodeGalletix;

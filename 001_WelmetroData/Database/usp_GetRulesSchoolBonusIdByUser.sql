@@ -1,0 +1,1 @@
+SELECT RulesSchoolBonusId FROM HistorySchoolBonus WHERE UserId = @UserId;

@@ -1,0 +1,1 @@
+SELECT Quantity, FreeStock FROM StoreInventory WHERE ProductId = @ProductId AND StoreId = @StoreId;

@@ -1,0 +1,1 @@
+SELECT StoreId, StoreName, Address, IsWholesale FROM Stores WHERE Active = 1;

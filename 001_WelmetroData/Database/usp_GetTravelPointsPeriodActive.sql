@@ -1,0 +1,1 @@
+SELECT TravelPointsPeriodId, PeriodName, MinimumPoints, StartDate, EndDate, Status FROM TravelPointsPeriods WHERE TravelPointsPeriodId = (SELECT TravelPointsPeriodId FROM TravelPointsPeriods WHERE Status = 1 AND date('now', 'localtime') BETWEEN date(StartDate) AND date(EndDate) ORDER BY TravelPointsPeriodId DESC LIMIT 1);

@@ -1,0 +1,1 @@
+SELECT TravelPointsPeriodId, PeriodName FROM TravelPointsPeriods WHERE Status = 1 ORDER BY TravelPointsPeriodId DESC;

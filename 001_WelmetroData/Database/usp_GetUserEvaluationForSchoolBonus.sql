@@ -1,0 +1,1 @@
+SELECT UserId, RangeId FROM Users WHERE RangeId >= (SELECT MIN(RangeId) FROM RulesSchoolBonus);

@@ -1,0 +1,1 @@
+INSERT INTO ApplicationLog (Message, TypeLog, CreationTime) VALUES (@Message, @TypeLog, @CreationTime);

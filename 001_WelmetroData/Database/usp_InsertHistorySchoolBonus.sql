@@ -1,0 +1,2 @@
+INSERT INTO HistorySchoolBonus (UserId, CommissionPeriodId, RangeId, RulesSchoolBonusId, Amount, CreationTime)
+VALUES (@UserId, @CommissionPeriodId, @RangeId, @RulesSchoolBonusId, @Amount, @CreationTime);

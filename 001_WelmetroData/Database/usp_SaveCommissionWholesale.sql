@@ -1,0 +1,1 @@
+INSERT OR REPLACE INTO CommissionWholesale VALUES (@StoreId, @CommissionPeriodId, @CommissionWholesale);

@@ -1,0 +1,1 @@
+INSERT INTO ProductPackages (ProductId, OriginalProductId, Quantity) VALUES (@ProductId, @OriginalProductId, @Quantity);

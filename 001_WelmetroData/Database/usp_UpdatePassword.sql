@@ -1,0 +1,1 @@
+UPDATE Users SET Password = @Password WHERE UserId = @UserId;

@@ -1,0 +1,1 @@
+UPDATE UserCommission SET SchoolBonus = SchoolBonus + @Amount WHERE UserId = @UserId AND CommissionPeriodId = @CommissionPeriodId;

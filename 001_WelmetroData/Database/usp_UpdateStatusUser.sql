@@ -1,0 +1,1 @@
+UPDATE Users SET Active = 0, AccountStatus = 'Inactive' WHERE UserId = @UserId;

@@ -1,0 +1,2 @@
+UPDATE StoreInventory SET Quantity = Quantity + @Increase - @Decrease, FreeStock = @FreeStock WHERE StoreInventoryId = @StoreInventoryId;
+SELECT changes();

@@ -1,0 +1,1 @@
+UPDATE UserCommission SET TeamBonus = TeamBonus + @Amount WHERE UserId = @UserId AND CommissionPeriodId = @CommissionPeriodId;

@@ -1,0 +1,2 @@
+INSERT INTO UserTravelPoints (UserId, TravelPointsPeriodId, Points) SELECT @UserId, TravelPointsPeriodId, @RealPoints FROM TravelPointsPeriods WHERE TravelPointsPeriodId = (SELECT TravelPointsPeriodId FROM TravelPointsPeriods WHERE Status = 1 AND date('now', 'localtime') BETWEEN date(StartDate) AND date(EndDate) ORDER BY TravelPointsPeriodId DESC LIMIT 1)
+  ON CONFLICT DO UPDATE SET Points = Points + excluded.Points;
