@@ -26,10 +26,12 @@ public class PurchaseTests(Api api)
     {
         using var db = new SqliteConnection($"Data Source={api.Database}");
         db.Open();
-        var command = db.CreateCommand();
-        command.CommandText = $"SELECT RealPoints || ',' || PromotionPoints || ',' || GroupPoints FROM UserNetwork WHERE UserId = {user}";
-        return command.ExecuteScalar()?.ToString();
+        var sql = db.CreateCommand();
+        sql.CommandText = $"SELECT RealPoints || ',' || PromotionPoints || ',' || GroupPoints FROM UserNetwork WHERE UserId = {user}";
+        return sql.ExecuteScalar()?.ToString();
     }
+
+    Task<CommissionByUser> Commission(int user) => api.Post<CommissionByUser>("/api/UserCommission/GetCommissionByUser", new { UserId = user, CommissionPeriodId = 1 });
 
     [Fact]
     public async Task SavedPurchaseIsListedWithItsLines()
@@ -127,8 +129,8 @@ public class PurchaseTests(Api api)
         }
         finally
         {
-            var list = await api.Post<GetPromotionAmount45ForAdminPagination>("/api/Promotion/GetPromotionAmount45Admin", new { number = 1, size = 1000 });
-            await api.Post("/api/Promotion/DeletePromotionAmount45", new { list.PromotionAmount45ForAdmins.Single(p => p.PointsEvaluated == 97).PromotionAmountId });
+            var all = await api.Post<GetPromotionAmount45ForAdminPagination>("/api/Promotion/GetPromotionAmount45Admin", new { number = 1, size = 1000 });
+            await api.Post("/api/Promotion/DeletePromotionAmount45", new { all.PromotionAmount45ForAdmins.Single(p => p.PointsEvaluated == 97).PromotionAmountId });
         }
     }
 
@@ -138,15 +140,13 @@ public class PurchaseTests(Api api)
         var user = await Make.Member(api);
         var product = await Make.Product(api);
         Assert.StartsWith("El monto de la compra excede", await Buy(user, [product], pay: "Canje"));
-        var commission = await api.Post<CommissionByUser>("/api/UserCommission/GetCommissionByUser", new { UserId = user, CommissionPeriodId = 1 });
-        await api.Post("/api/UserCommission/UpdateCommissionUserByCommissionId", new { commission.CommissionId, PatronBonus = 100 });
+        await api.Post("/api/UserCommission/UpdateCommissionUserByCommissionId", new { (await Commission(user)).CommissionId, PatronBonus = 100 });
         Assert.Equal(Ok, await Buy(user, [product], amount: 30, points: 7, pay: "Canje"));
         Assert.Equal(Ok, await Buy(user, [product], amount: 50, points: 7, pay: "Canje Adicional"));
         Assert.Equal(Ok, await Buy(user, [product], amount: 100, points: 7, pay: "Canje Adicional"));
         Assert.Equal(["Canje Adicional/Pendiente", "Canje/Validada", "Canje/Validada"], (await Purchases(user)).Select(p => p.TypePayment + "/" + p.StatusPurchase));
         Assert.Equal("14.0,16.0,0.0", Points(user));
-        commission = await api.Post<CommissionByUser>("/api/UserCommission/GetCommissionByUser", new { UserId = user, CommissionPeriodId = 1 });
-        Assert.Equal(0, commission.CommissionToBeCollected);
+        Assert.Equal(0, (await Commission(user)).CommissionToBeCollected);
     }
 
     [Fact]
@@ -155,7 +155,6 @@ public class PurchaseTests(Api api)
         var user = await Make.Member(api);
         Assert.Equal(Ok, await Buy(user, [await Make.Product(api)]));
         Assert.True(await api.Post<bool>("/api/User/DeleteUser", new { userId = user }));
-        var detail = await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { UserId = user });
-        Assert.Equal("Inactive", detail.AccountStatus);
+        Assert.Equal("Inactive", (await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { UserId = user })).AccountStatus);
     }
 }
