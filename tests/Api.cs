@@ -1,4 +1,5 @@
 using System.Net.Http.Json;
+using Microsoft.Data.Sqlite;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 
@@ -31,6 +32,17 @@ public class Api : WebApplicationFactory<Program>
     }
 
     public Task Post(string url, object body) => Post<object>(url, body);
+
+    public object Sql(string text, params object[] values)
+    {
+        using var db = new SqliteConnection($"Data Source={Database}");
+        db.Open();
+        var command = db.CreateCommand();
+        command.CommandText = text;
+        for (var i = 0; i < values.Length; i++)
+            command.Parameters.AddWithValue($"@p{i}", values[i]);
+        return command.ExecuteScalar();
+    }
 }
 
 [CollectionDefinition("Api")]

@@ -1,4 +1,3 @@
-using Microsoft.Data.Sqlite;
 using Welmetro.Entities;
 using Welmetro.Entities.Request;
 
@@ -22,14 +21,8 @@ public class PurchaseTests(Api api)
 
     Task Pay(int purchaseId) => api.Post(P + "SavePaymentDeposit", new { purchaseId, Bank = "BCP", OperatingNumber = "77", ImageUrl = "v.png", PaymentDate = DateTime.Today });
 
-    string Points(int user)
-    {
-        using var db = new SqliteConnection($"Data Source={api.Database}");
-        db.Open();
-        var sql = db.CreateCommand();
-        sql.CommandText = $"SELECT RealPoints || ',' || PromotionPoints || ',' || GroupPoints FROM UserNetwork WHERE UserId = {user}";
-        return sql.ExecuteScalar()?.ToString();
-    }
+    string Points(int user) =>
+        api.Sql("SELECT RealPoints || ',' || PromotionPoints || ',' || GroupPoints FROM UserNetwork WHERE UserId = @p0", user)?.ToString();
 
     Task<CommissionByUser> Commission(int user) => api.Post<CommissionByUser>("/api/UserCommission/GetCommissionByUser", new { UserId = user, CommissionPeriodId = 1 });
 

@@ -1,5 +1,4 @@
 using System.Net.Http.Json;
-using Microsoft.Data.Sqlite;
 using NPOI.XSSF.UserModel;
 using Welmetro.Entities;
 using Welmetro.Entities.Request;
@@ -12,19 +11,10 @@ public class UserCommissionTests(Api api)
     const string U = "/api/UserCommission/";
     int product;
 
-    object Sql(string text)
-    {
-        using var db = new SqliteConnection($"Data Source={api.Database}");
-        db.Open();
-        var command = db.CreateCommand();
-        command.CommandText = text;
-        return command.ExecuteScalar();
-    }
-
     async Task<int> Member(int patron = 0, int package = 0, int rank = 1)
     {
         var user = await Make.Member(api, patron);
-        Sql($"UPDATE Users SET RangeId = {rank} WHERE UserId = {user}");
+        api.Sql("UPDATE Users SET RangeId = @p0 WHERE UserId = @p1", rank, user);
         var detail = await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { UserId = user });
         detail.PackageId = package.ToString();
         Assert.True(await api.Post<bool>("/api/User/UpdateUserForAdmin", detail));
@@ -139,16 +129,16 @@ public class UserCommissionTests(Api api)
     [Fact]
     public async Task WholesaleCommissionAddsThePaidPurchasesOfEachWholesaleStore()
     {
-        const string Saved = "SELECT TOTAL(CommissionWholesale) FROM CommissionWholesale WHERE CommissionPeriodId = 1 AND StoreId = ";
+        const string Saved = "SELECT TOTAL(CommissionWholesale) FROM CommissionWholesale WHERE CommissionPeriodId = 1 AND StoreId = @p0";
         await Run("RecalculationCommissionWholesale");
-        var before = (double)Sql(Saved + 2);
+        var before = (double)api.Sql(Saved, 2);
         await Buy(await Make.Member(api), 20, 2);
         await Buy(await Make.Member(api), 20, 2, false);
         await Buy(await Make.Member(api), 20);
         for (var run = 0; run < 2; run++)
         {
             await Run("RecalculationCommissionWholesale");
-            Assert.Equal((before + 10, 0.0), ((double)Sql(Saved + 2), (double)Sql(Saved + 1)));
+            Assert.Equal((before + 10, 0.0), ((double)api.Sql(Saved, 2), (double)api.Sql(Saved, 1)));
         }
     }
 }
