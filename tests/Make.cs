@@ -1,4 +1,5 @@
 using Welmetro.Entities;
+using Welmetro.Entities.Request;
 
 namespace Welmetro.Tests;
 
@@ -33,6 +34,28 @@ public static class Make
         }));
         var found = await api.Post<List<ProductAutocomplete>>("/api/Product/GetDropDownProduct", new { productName = name });
         return found.Single().ProductId;
+    }
+
+    public static async Task SetMember(Api api, int id, string status = null, string package = null)
+    {
+        var detail = await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { userId = id });
+        (detail.AccountStatus, detail.PackageId) = (status ?? detail.AccountStatus, package ?? detail.PackageId);
+        Assert.True(await api.Post<bool>("/api/User/UpdateUserForAdmin", detail));
+    }
+
+    public static async Task Buy(Api api, int user, int product, double points, int type = 1, int store = 1, int quantity = 1, bool pay = true)
+    {
+        var saved = await api.Post<ResponseSavePurchase>("/api/Purchases/SavePurchase", new
+        {
+            UserId = user, TypePurchaseId = type, StoreId = store, GrossAmount = 10, NetAmount = 10, RealPoints = points, Quantity = quantity,
+            StatusPurchase = "Pendiente", TypePayment = "Deposito", purchaseDetail = new[] { new { ProductId = product, ProductName = "P", Quantity = quantity,
+                SubtotalPoints = points, SubtotalGrossAmount = 10, SubtotalPointsNetwork = points, SubtotalNetAmount = 10 } }
+        });
+        Assert.True(saved.Status, saved.Message);
+        if (!pay) return;
+        var mine = await api.Post<GetPurchasesByUserPagination>("/api/Purchases/PurchasesByUserPagination", new { number = 1, size = 100, userId = user });
+        await api.Post("/api/Purchases/SavePaymentDeposit",
+            new { PurchaseId = mine.PurchasesByUsers.Max(p => p.PurchaseId), Bank = "BCP", OperatingNumber = "7", ImageUrl = "v.png", PaymentDate = DateTime.Now });
     }
 
     public static async Task Stock(Api api, int storeId, int productId, int quantity, bool freeStock = true)

@@ -52,7 +52,7 @@ public class PromotionTests(Api api)
         int user = await Make.Member(api), premium = await Make.Member(api), part = await Make.Product(api);
         await Make.Stock(api, 1, part, 50);
         int yapa = await StoreInventoryTests.Pack(api, "YAPA", (part, 1)), other = await StoreInventoryTests.Pack(api, "YAPA", (part, 1));
-        await StoreInventoryTests.SetMember(api, premium, "2");
+        await Make.SetMember(api, premium, package: "2");
         Assert.Equal("Actualmente esta promoción no se encuentra activa", (await StoreInventoryTests.Check(api, yapa, 1, user, points: 500)).Message);
         var row = await Insert(100);
         try

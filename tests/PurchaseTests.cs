@@ -77,9 +77,7 @@ public class PurchaseTests(Api api)
         var pack = await Make.Product(api, original: false, productPackageJson: $"[{{\"productId\":{product},\"quantity\":2}}]");
         Assert.StartsWith("Lo sentimos", await Buy(user, [pack]));
 
-        var detail = await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { UserId = user });
-        detail.AccountStatus = "Active";
-        Assert.True(await api.Post<bool>("/api/User/UpdateUserForAdmin", detail));
+        await Make.SetMember(api, user, "Active");
         Assert.Equal("Esta compra necesita un minimo de 20 puntos", await Buy(user, [product], type: 2, points: 19));
         Assert.Equal(Ok, await Buy(user, [product], type: 2));
     }

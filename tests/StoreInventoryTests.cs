@@ -1,7 +1,6 @@
 using System.Net.Http.Json;
 using NPOI.XSSF.UserModel;
 using Welmetro.Entities;
-using Welmetro.Entities.Request;
 
 namespace Welmetro.Tests;
 
@@ -9,13 +8,6 @@ namespace Welmetro.Tests;
 public class StoreInventoryTests(Api api)
 {
     private const string S = "/api/StoreInventory/";
-
-    public static async Task SetMember(Api api, int id, string package, string status = "Pending")
-    {
-        var detail = await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { userId = id });
-        (detail.PackageId, detail.AccountStatus) = (package, status);
-        Assert.True(await api.Post<bool>("/api/User/UpdateUserForAdmin", detail));
-    }
 
     public static Task<CalulatedStock> Check(Api api, int product, int quantity, int user = 0, int type = 1, double points = 0, object cart = null) =>
         api.Post<CalulatedStock>(S + "GetStockForProductAndStore",
@@ -98,10 +90,10 @@ public class StoreInventoryTests(Api api)
         var user = await Make.Member(api);
         var product = await Make.Product(api, networkPoints: 10);
         var plain = await Make.Product(api, networkPoints: 10, category: "No Discount");
-        await SetMember(api, user, "3");
+        await Make.SetMember(api, user, package: "3");
         var first = await Check(api, product, 1, user);
         Assert.Equal((0.3, 10.0), (first.discountClient, first.productStore.NetworkPoints));
-        await SetMember(api, user, "3", "Active");
+        await Make.SetMember(api, user, "Active");
         var repeat = await Check(api, product, 1, user, 2);
         Assert.Equal((0.25, 12.0), (repeat.discountClient, repeat.productStore.NetworkPoints));
         var none = await Check(api, plain, 1, user, 2);

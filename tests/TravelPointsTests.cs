@@ -2,7 +2,6 @@ using System.Net.Http.Json;
 using NPOI.XSSF.UserModel;
 using Welmetro.Data;
 using Welmetro.Entities;
-using Welmetro.Entities.Request;
 
 namespace Welmetro.Tests;
 
@@ -29,21 +28,6 @@ public class TravelPointsTests(Api api)
         var page = await api.Post<GetTravelPointsPagination>(T + "GetTravelPointsForAdmin", new { number, size, userId, names, travelPointsPeriodId = period });
         Assert.Equal(pages, page.TotalPages);
         return page.TravelPointsForAdmin;
-    }
-
-    private async Task Buy(int member, int product, double points, bool pay = true)
-    {
-        var saved = await api.Post<ResponseSavePurchase>("/api/Purchases/SavePurchase", new
-        {
-            UserId = member, TypePurchaseId = 3, StoreId = 1, GrossAmount = 50, NetAmount = 50, RealPoints = points, Quantity = 1,
-            StatusPurchase = "Pendiente", TypePayment = "Deposito", purchaseDetail = new[] { new { ProductId = product, ProductName = "Caja", Quantity = 1,
-                SubtotalPoints = points, SubtotalGrossAmount = 50, SubtotalPointsNetwork = points, SubtotalNetAmount = 50 } }
-        });
-        Assert.True(saved.Status, saved.Message);
-        if (!pay) return;
-        var mine = await api.Post<GetPurchasesByUserPagination>("/api/Purchases/PurchasesByUserPagination", new { number = 1, size = 100, userId = member });
-        await api.Post("/api/Purchases/SavePaymentDeposit",
-            new { PurchaseId = mine.PurchasesByUsers.Max(p => p.PurchaseId), Bank = "BCP", OperatingNumber = "7", ImageUrl = "v.png", PaymentDate = DateTime.Now });
     }
 
     [Fact]
@@ -78,11 +62,9 @@ public class TravelPointsTests(Api api)
         var member = await Make.Member(api);
         var product = await Make.Product(api);
         await Make.Stock(api, 1, product, 100);
-        var detail = await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { userId = member });
-        detail.AccountStatus = "Active";
-        Assert.True(await api.Post<bool>("/api/User/UpdateUserForAdmin", detail));
-        await Buy(member, product, 40);
-        await Buy(member, product, 30, pay: false);
+        await Make.SetMember(api, member, "Active");
+        await Make.Buy(api, member, product, 40, type: 3);
+        await Make.Buy(api, member, product, 30, type: 3, pay: false);
 
         var mine = new TravelPointsDAL().GetTravelPointsByUser(member);
         Assert.Equal((40.0, 200.0, 20.0), (mine.Points, mine.MinimumPoints, mine.Progress));

@@ -1,7 +1,6 @@
 using System.Net.Http.Json;
 using NPOI.XSSF.UserModel;
 using Welmetro.Entities;
-using Welmetro.Entities.Request;
 
 namespace Welmetro.Tests;
 
@@ -15,23 +14,14 @@ public class UserCommissionTests(Api api)
     {
         var user = await Make.Member(api, patron);
         api.Sql("UPDATE Users SET RangeId = @p0 WHERE UserId = @p1", rank, user);
-        var detail = await api.Post<UserDetailForAdmin>("/api/User/GetUserDetailForAdmin", new { UserId = user });
-        detail.PackageId = package.ToString();
-        Assert.True(await api.Post<bool>("/api/User/UpdateUserForAdmin", detail));
+        await Make.SetMember(api, user, package: package.ToString());
         return user;
     }
 
     async Task Buy(int user, double points, int store = 1, bool pay = true)
     {
         if (product == 0) product = await Make.Product(api);
-        var saved = await api.Post<ResponseSavePurchase>("/api/Purchases/SavePurchase", new
-        {
-            UserId = user, TypePurchaseId = 1, StoreId = store, GrossAmount = 10, NetAmount = 10, RealPoints = points, Quantity = 2, StatusPurchase = "Pendiente",
-            TypePayment = "Deposito", purchaseDetail = new[] { new { ProductId = product, ProductName = "P", Quantity = 2, SubtotalPoints = points, SubtotalNetAmount = 10 } }
-        });
-        Assert.True(saved.Status, saved.Message);
-        var purchases = await api.Post<GetPurchasesByUserPagination>("/api/Purchases/PurchasesByUserPagination", new { number = 1, size = 1, userId = user });
-        if (pay) await api.Post("/api/Purchases/SavePaymentDeposit", new { purchases.PurchasesByUsers[0].PurchaseId, PaymentDate = DateTime.Today });
+        await Make.Buy(api, user, product, points, store: store, quantity: 2, pay: pay);
     }
 
     Task<CommissionByUser> Commission(int user) => api.Post<CommissionByUser>(U + "GetCommissionByUser", new { UserId = user, CommissionPeriodId = 1 });
