@@ -65,6 +65,13 @@ public class PromotionTests(Api api)
             var cart = new[] { new { productId = other, quantity = 1 } };
             Assert.Equal(refused, (await StoreInventoryTests.Check(api, yapa, 1, user, points: 100, cart: cart)).Message);
             Assert.Equal("Promocion válida desde Pack Premium en adelante", (await StoreInventoryTests.Check(api, yapa, 1, premium, points: 500)).Message);
+            await Make.Buy(api, user, yapa, 100);
+            Assert.True((await api.Post<ResponsePromotionAmount45>(P + "UpdatePromotionAmount45", new
+            {
+                row.PromotionAmountId, pointsEvaluated = 100, quantity = 1, active = true, row.StartDatePromotionEvaluation,
+                row.EndDatePromotionEvaluation, row.StartDatePromotionRun, endDatePromotionRun = DateTime.Today
+            })).Status);
+            Assert.Equal(refused, (await StoreInventoryTests.Check(api, yapa, 1, user)).Message);
         }
         finally { await Delete(row.PromotionAmountId); }
     }

@@ -109,14 +109,7 @@ public class StoreInventoryTests(Api api)
         await Make.Stock(api, 1, part, 50);
         var pack = await Pack(api, "PUNTASAL", (part, 1));
         Assert.Equal("Lo sentimos, no cumple con los requisitos para adquirir este producto.", (await Check(api, pack, 1, user)).Message);
-        var saved = await api.Post<ResponseSavePurchase>("/api/Purchases/SavePurchase", new
-        {
-            userId = user, typePurchaseId = 1, storeId = 1, grossAmount = 10, netAmount = 10, realPoints = 150, quantity = 1, statusPurchase = "Pendiente",
-            typePayment = "Deposito", purchaseDetail = new[] { new { productId = part, quantity = 1, subtotalPoints = 150, subtotalGrossAmount = 10, subtotalNetAmount = 10 } }
-        });
-        Assert.True(saved.Status, saved.Message);
-        var mine = await api.Post<GetPurchasesByUserPagination>("/api/Purchases/PurchasesByUserPagination", new { number = 1, size = 10, userId = user });
-        await api.Post("/api/Purchases/SavePaymentDeposit", new { mine.PurchasesByUsers.Single().PurchaseId, bank = "BCP", operatingNumber = "1", imageUrl = "v.png", paymentDate = DateTime.Now });
+        await Make.Buy(api, user, part, 150);
         Assert.Equal("Ok", (await Check(api, pack, 1, user)).Message);
     }
 }

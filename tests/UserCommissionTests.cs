@@ -130,5 +130,20 @@ public class UserCommissionTests(Api api)
             await Run("RecalculationCommissionWholesale");
             Assert.Equal((before + 10, 0.0), ((double)api.Sql(Saved, 2), (double)api.Sql(Saved, 1)));
         }
+        var south = Convert.ToInt32(api.Sql("INSERT INTO Stores (StoreName, IsWholesale) VALUES ('Sur', 1); SELECT last_insert_rowid()"));
+        try
+        {
+            var buyer = await Make.Member(api);
+            await Make.Buy(api, buyer, await Make.Product(api), 20, store: south, quantity: 2);
+            await Run("RecalculationCommissionWholesale");
+            Assert.Equal(10.0, (double)api.Sql(Saved, south));
+            var mine = await api.Post<GetPurchasesByUserPagination>("/api/Purchases/PurchasesByUserPagination", new { number = 1, size = 10, userId = buyer });
+            var edit = await api.Post<EditPurchaseAdmin>("/api/Purchases/GetEditPurchaseAdmin", new { number = 1, size = 10, mine.PurchasesByUsers.Single().PurchaseId });
+            edit.StatusPurchase = "Anulada";
+            Assert.True(await api.Post<bool>("/api/Purchases/UpdatePurchase", edit));
+            await Run("RecalculationCommissionWholesale");
+            Assert.Equal(0.0, (double)api.Sql(Saved, south));
+        }
+        finally { api.Sql("DELETE FROM Stores WHERE StoreId = @p0", south); }
     }
 }

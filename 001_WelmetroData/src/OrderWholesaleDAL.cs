@@ -77,8 +77,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@StoreId", request.storeId);
                     result = sqlConection.Query<int>(
                         "[dbo].[usp_CountWholesaleOrderHistorical]",
@@ -125,8 +123,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@StoreName", request.storeName);
                     p.Add("@StartDateString", request.startDateString);
                     p.Add("@EndDateString", request.endDateString);
@@ -177,8 +173,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@WholesaleOrderId", request.wholesaleOrderId);
                     result = sqlConection.Query<int>(
                         "[dbo].[usp_GetCountDetailWholesaleOrder]",

@@ -110,8 +110,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@ProductId", request.productId);
                     p.Add("@ProductName", request.productName);
                     result = sqlConection.Query<int>(

@@ -128,8 +128,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@UserId", request.userId);
                     result = sqlConection.Query<int>(
                         "[dbo].[usp_CountPurchaseByUser]",
@@ -306,8 +304,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@UserId", request.userId);
                     p.Add("@PurchaseId", request.purchaseId);
                     p.Add("@Names", request.names);
@@ -362,8 +358,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@PurchaseId", request.purchaseId);
                     result = sqlConection.Query<EditPurchaseAdmin>(
                         "[dbo].[usp_GetEditPurchaseForAdmin]",
@@ -386,8 +380,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@PurchaseId", request.purchaseId);
                     result = sqlConection.Query<int>(
                         "[dbo].[usp_CountPurchaseDetailForAdmin]",
@@ -533,8 +525,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@StoreId", request.storeId);
                     result = sqlConection.Query<int>(
                         "[dbo].[usp_CountPurchasesByWholesale]",

@@ -44,8 +44,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@StoreName", request.storeName);
                     result = sqlConection.Query<int>(
                         "[dbo].[usp_CountStoreInventoryForAdmin]",
@@ -92,8 +90,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@StoreId", request.storeId);
                     p.Add("@ProductName", request.productName);
                     result = sqlConection.Query<int>(
@@ -142,8 +138,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@StoreId", request.storeId);
                     p.Add("@ProductName", request.productName);
                     result = sqlConection.Query<int>(

@@ -319,8 +319,6 @@ namespace Welmetro.Data
                 using (SqlConnection sqlConection = new SqlConnection(AppSettings.DefaultConnection))
                 {
                     var p = new DynamicParameters();
-                    p.Add("@Number", request.number);
-                    p.Add("@Size", request.size);
                     p.Add("@UserId", request.userId);
                     p.Add("@CommissionPeriodId", request.commissionPeriodId);
                     p.Add("@Names", request.names);

@@ -1,8 +1,5 @@
 namespace Welmetro.Entities.Request;
 
-public class RequestDetailPurchasesByPurchase
+public class RequestDetailPurchasesByPurchase : RequestEditPurchaseAndDetail
 {
-    public int number { get; set; }
-    public int size { get; set; }
-    public int purchaseId { get; set; }
 }

@@ -1,8 +1,5 @@
 namespace Welmetro.Entities.Request;
 
-public class RequestOrderWholesaleByStore
+public class RequestOrderWholesaleByStore : RequestPurchaseByWholesale
 {
-    public int number { get; set; }
-    public int size { get; set; }
-    public int storeId { get; set; }
 }
