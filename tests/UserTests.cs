@@ -72,9 +72,7 @@ public class UserTests(Api api)
         var url = $"/api/TypePurchase/GetTypePurchases?userId={id}";
         var types = Assert.Single(await api.Get<List<TypePurchases>>(url));
         Assert.Equal((1, 1), (types.TypePurchaseId, types.SubTypePurchaseId));
-        var detail = await Detail(id);
-        detail.AccountStatus = "Active";
-        Assert.True(await api.Post<bool>("/api/User/UpdateUserForAdmin", detail));
+        await Make.SetMember(api, id, status: "Active");
         Assert.Equal(new[] { 2, 3 }, (await api.Get<List<TypePurchases>>(url)).Select(t => t.TypePurchaseId));
     }
 
