@@ -40,14 +40,22 @@ public class OrderWholesaleTests(Api api)
         Assert.True((await Save(2, (a, 10, 1000), (b, 2, 600))).Status);
         var two = await Latest(2);
         var (balance, package) = (two[0], two[1]);
-        Assert.Equal((1, "Saldo Disponible", "Evaluación", 800d, 1600d, 4), (package.TypePurchaseWholesaleId, package.TypePayment, package.StatusPurchase, package.NetAmount, package.GrossAmount, package.Quantity));
-        Assert.Equal((2, "Deposito", "Pendiente", 800d, 8), (balance.TypePurchaseWholesaleId, balance.TypePayment, balance.StatusPurchase, balance.NetAmount, balance.Quantity));
-        var lines = (await Lines(package.WholesaleOrderId)).OrderWholesaleDetailByWholesaleOrderIds;
-        Assert.Equal(new[] { (a, 2, 200d), (b, 2, 600d) }, lines.Select(l => (l.ProductId, l.Quantity, l.SubtotalNetAmount)));
-        var rest = (await Lines(balance.WholesaleOrderId)).OrderWholesaleDetailByWholesaleOrderIds.Single();
-        Assert.Equal((a, 8, 800d, 1600d), (rest.ProductId, rest.Quantity, rest.SubtotalNetAmount, rest.SubtotalGrossAmount));
+        Assert.Equal((1, "Saldo Disponible", "Evaluación", 500d, 1000d, 5), (package.TypePurchaseWholesaleId, package.TypePayment, package.StatusPurchase, package.NetAmount, package.GrossAmount, package.Quantity));
+        Assert.Equal((2, "Deposito", "Pendiente", 1100d, 7), (balance.TypePurchaseWholesaleId, balance.TypePayment, balance.StatusPurchase, balance.NetAmount, balance.Quantity));
+        var lines = (await Lines(package.WholesaleOrderId)).OrderWholesaleDetailByWholesaleOrderIds.Single();
+        Assert.Equal((a, 5, 500d), (lines.ProductId, lines.Quantity, lines.SubtotalNetAmount));
+        var rest = (await Lines(balance.WholesaleOrderId)).OrderWholesaleDetailByWholesaleOrderIds;
+        Assert.Equal(new[] { (a, 5, 500d, 1000d), (b, 2, 600d, 1200d) }, rest.Select(l => (l.ProductId, l.Quantity, l.SubtotalNetAmount, l.SubtotalGrossAmount)));
         Assert.Equal(10, await Stock(a));
         Assert.Equal(18, await Stock(b));
+        api.Sql("UPDATE Stores SET Amount = 0 WHERE StoreId = 2");
+        try
+        {
+            Assert.True((await Save(2, (a, 1, 100))).Status);
+            two = await Latest(2);
+            Assert.Equal((2, 100d, 1, balance.WholesaleOrderId), (two[0].TypePurchaseWholesaleId, two[0].NetAmount, two[0].Quantity, two[1].WholesaleOrderId));
+        }
+        finally { api.Sql("UPDATE Stores SET Amount = 500 WHERE StoreId = 2"); }
     }
 
     [Fact]

@@ -31,6 +31,10 @@ public class ProductTests(Api api)
         Assert.True(await api.Post<bool>("/api/Product/UpdateProduct", edit));
         part = Assert.Single((await Edit(pack)).productPackages);
         Assert.Equal((other, 3), (part.productId, part.quantity));
+
+        edit.productPackageJson = "[]";
+        Assert.True(await api.Post<bool>("/api/Product/UpdateProduct", edit));
+        Assert.Empty((await Edit(pack)).productPackages);
     }
 
     [Fact]

@@ -98,7 +98,7 @@ public class StoreInventoryTests(Api api)
         Assert.Equal((0.25, 12.0), (repeat.discountClient, repeat.productStore.NetworkPoints));
         var none = await Check(api, plain, 1, user, 2);
         Assert.Equal((0.0, 12.0), (none.discountClient, none.productStore.NetworkPoints));
-        Assert.Equal("Intentelo nuevamente por favor", (await Check(api, product, 1, user, 1)).Message);
+        Assert.Equal("El tipo de compra no está disponible para este usuario", (await Check(api, product, 1, user, 1)).Message);
     }
 
     [Fact]

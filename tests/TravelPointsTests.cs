@@ -52,6 +52,15 @@ public class TravelPointsTests(Api api)
         listed = await api.Get<List<TravelPointsPeriodDropDown>>(P + "GetTravelPointsPeriodDropDown");
         Assert.DoesNotContain(listed, p => p.TravelPointsPeriodId == a);
         Assert.Contains(listed, p => p.TravelPointsPeriodId == b);
+
+        api.Sql("ALTER TABLE TravelPointsPeriods RENAME TO TravelPointsPeriodsAway");
+        try
+        {
+            var period = new { travelPointsPeriodId = b, periodName = name + "D", minimumPoints = 1, startDate = Day(1), endDate = Day(2), status = 1, creationUser = 1 };
+            Assert.False(await api.Post<bool>(P + "InsertTravelPointsPeriod", period));
+            Assert.False(await api.Post<bool>(P + "UpdateTravelPointsPeriod", period));
+        }
+        finally { api.Sql("ALTER TABLE TravelPointsPeriodsAway RENAME TO TravelPointsPeriods"); }
     }
 
     [Fact]
@@ -76,6 +85,9 @@ public class TravelPointsTests(Api api)
             Assert.Equal(40, Assert.Single(await Points(period, member)).Points);
         }
         Assert.Equal(40, (await Points(second, member))[0].Progress);
+        api.Sql("ALTER TABLE UserTravelPoints RENAME TO UserTravelPointsAway");
+        try { Assert.False(await api.Post<bool>(T + "RecalculationTravelPoints", new { TravelPointsPeriodId = first })); }
+        finally { api.Sql("ALTER TABLE UserTravelPointsAway RENAME TO UserTravelPoints"); }
     }
 
     [Fact]

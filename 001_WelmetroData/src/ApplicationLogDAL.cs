@@ -28,6 +28,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
     }

@@ -29,6 +29,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }

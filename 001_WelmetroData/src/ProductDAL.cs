@@ -29,6 +29,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -52,6 +53,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -74,6 +76,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -98,6 +101,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -121,6 +125,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -146,6 +151,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -168,6 +174,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -190,6 +197,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -233,6 +241,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -252,6 +261,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -288,6 +298,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -304,6 +315,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -325,6 +337,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -349,6 +362,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -371,6 +385,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -393,6 +408,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -415,6 +431,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -437,6 +454,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -459,6 +477,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -481,6 +500,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -501,6 +521,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -523,6 +544,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -545,6 +567,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }

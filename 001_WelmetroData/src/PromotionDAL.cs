@@ -29,6 +29,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -49,6 +50,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -72,6 +74,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -94,6 +97,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -119,6 +123,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -144,6 +149,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -160,6 +166,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -182,6 +189,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -205,6 +213,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -225,6 +234,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -245,6 +255,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -267,6 +278,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }

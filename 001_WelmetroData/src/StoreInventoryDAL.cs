@@ -32,6 +32,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -54,6 +55,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -78,6 +80,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -101,6 +104,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -126,6 +130,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -149,6 +154,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -174,6 +180,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -199,6 +206,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -221,6 +229,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }

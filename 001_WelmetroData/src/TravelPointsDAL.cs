@@ -18,8 +18,8 @@ namespace Welmetro.Data
     public class TravelPointsDAL : ITravelPointsDAL
     {
         /// <summary>
-        /// Runs usp_SaveUserTravelPoints for one user in one period. Any exception is caught inside
-        /// the method, so the caller gets no sign of success or failure.
+        /// Runs usp_SaveUserTravelPoints for one user in one period. Any exception is passed on to
+        /// the caller.
         /// </summary>
         public void SaveUserTravelPoints(int travelPointsPeriodId, int userId)
         {
@@ -37,6 +37,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -61,12 +62,13 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
         /// <summary>
-        /// Clears the points stored under one period. Errors are absorbed here, so a later
-        /// recalculation cannot tell whether the clear ran.
+        /// Clears the points stored under one period. Errors are passed on, so a recalculation stops
+        /// when the clear did not run.
         /// </summary>
         public void CleanTravelPointsByTravelPointsPeriodId(int travelPointsPeriodId)
         {
@@ -81,6 +83,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -103,12 +106,12 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
         /// <summary>
-        /// The empty instance is returned only if the query throws. When the procedure returns no
-        /// row, FirstOrDefault replaces it with null, so callers must handle both.
+        /// When the procedure returns no row, FirstOrDefault gives null; a failed query throws.
         /// </summary>
         public TravelPointsByUser GetTravelPointsByUser(int userId)
         {
@@ -128,13 +131,14 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return travelPointsByUser;
         }
 
         /// <summary>
         /// The filters must stay identical to those in GetTravelPointsForAdmin so that the total
-        /// matches the paged rows. The method returns 0 both for no matches and for any failure.
+        /// matches the paged rows. The method returns 0 for no matches and throws on failure.
         /// </summary>
         public int GetCountTravelPointsForAdmin(RequestTravelPointsForAdmin request)
         {
@@ -158,6 +162,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return count;
         }
@@ -165,8 +170,7 @@ namespace Welmetro.Data
 
         /// <summary>
         /// Pages are driven by request.number and request.size. How they map to an offset is
-        /// decided inside usp_GetTravelPointsForAdmin. On failure the caller gets an empty list,
-        /// which looks the same as a page with no rows.
+        /// decided inside usp_GetTravelPointsForAdmin. A failure is passed on to the caller.
         /// </summary>
         public List<TravelPointsForAdmin> GetTravelPointsForAdmin(RequestTravelPointsForAdmin request)
         {
@@ -192,6 +196,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return travelPointsForAdmins;
         }
@@ -218,6 +223,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return travelPointsForAdmins;
         }

@@ -13,13 +13,13 @@ namespace Welmetro.Data
 {
     /// <summary>
     /// Same pattern as the other DAL classes: one connection per call, no command timeout, and
-    /// exceptions caught so each method returns its starting value.
+    /// exceptions passed on to the caller.
     /// </summary>
     public class TravelPointsPeriodDAL : ITravelPointsPeriodDAL
     {
         /// <summary>
-        /// Returns bare integers from the procedure's first column. An empty list means either that
-        /// no rows matched or that the call failed.
+        /// Returns bare integers from the procedure's first column. An empty list means that no rows
+        /// matched.
         /// </summary>
         public List<int> GetTravelPointsPeriodForUser()
         {
@@ -38,6 +38,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return travelPointsPeriods;
         }
@@ -62,13 +63,14 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return travelPointsPeriods;
         }
 
         /// <summary>
         /// The filter must match the one used in GetTravelPointsPeriodForAdmin so paging totals
-        /// agree. The method returns 0 when there are no rows and also on failure.
+        /// agree. The method returns 0 when there are no rows.
         /// </summary>
         public int CountTravelPointsPeriodForAdmin(RequestTravelPointsPeriodForAdmin request)
         {
@@ -88,6 +90,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return count;
         }
@@ -116,13 +119,13 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return travelPointsPeriods;
         }
 
         /// <summary>
-        /// The starting instance survives only if the query throws. With no matching period,
-        /// FirstOrDefault gives null.
+        /// With no matching period, FirstOrDefault gives null.
         /// </summary>
         public DetailTravelPointsPeriodForAdmin GetDetailTravelPointsPeriodForAdmin(RequestTravelPointsPeriodId request)
         {
@@ -142,6 +145,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return detailTravelPointsPeriod;
         }
@@ -171,6 +175,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -200,12 +205,12 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
         /// <summary>
-        /// The result is null when usp_GetTravelPointsPeriodActive returns no row. An empty
-        /// TravelPointsPeriod is returned only after an exception.
+        /// The result is null when usp_GetTravelPointsPeriodActive returns no row.
         /// </summary>
         public TravelPointsPeriod GetTravelPointsPeriodActive()
         {
@@ -225,6 +230,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return travelPointsPeriod;
         }

@@ -11,8 +11,7 @@ using Welmetro.CrossCutting;
 namespace Welmetro.Data
 {
     /// <summary>
-    /// Lookups for payment types. Both methods return an empty list on failure, so an empty list
-    /// does not prove that no types exist.
+    /// Lookups for payment types. A failure is passed on to the caller.
     /// </summary>
     public class TypePaymentDAL : ITypePaymentDAL
     {
@@ -34,6 +33,7 @@ namespace Welmetro.Data
             }
             catch(Exception err)
             {
+                throw;
             }
             return typePayments;
         }
@@ -58,6 +58,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return typePayments;
         }

@@ -11,8 +11,7 @@ using Welmetro.CrossCutting;
 namespace Welmetro.Data
 {
     /// <summary>
-    /// Lookups for purchase types. On any exception each method returns the empty list it started
-    /// with.
+    /// Lookups for purchase types. Any exception is passed on to the caller.
     /// </summary>
     public class TypePurchaseDAL : ITypePurchaseDAL
     {
@@ -38,6 +37,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return typePurchases;
         }
@@ -62,6 +62,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return typePurchases;
         }

@@ -32,6 +32,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -53,6 +54,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
             return result;
         }
@@ -72,6 +74,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
 
@@ -89,6 +92,7 @@ namespace Welmetro.Data
             }
             catch (Exception err)
             {
+                throw;
             }
         }
     }

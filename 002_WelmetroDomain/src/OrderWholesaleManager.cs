@@ -88,11 +88,13 @@ namespace Welmetro.Domain
 
             orderWholesalePackage.orderWholesaleDetail = new List<RequestOrderWholesale.OrderWholesaleDetail>();
             orderWholesaleBalance.orderWholesaleDetail = new List<RequestOrderWholesale.OrderWholesaleDetail>();
+            var balance = informationWholesale.Amount;
 
             foreach (RequestOrderWholesale.OrderWholesaleDetail item in orderWholesale.orderWholesaleDetail)
             {
-                // calcular cuanto cuesta lo comprado en base a lo que tengo y contar cuanto a cuenta un paquete entero en productos.
-                var amountTotal = (int)Math.Ceiling(item.SubtotalNetAmount / informationWholesale.Amount);
+                // contar cuantas unidades del producto paga el saldo que queda, sin pasar de las compradas.
+                var amountTotal = (int)Math.Min(item.Quantity, Math.Floor(balance / (item.SubtotalNetAmount / item.Quantity)));
+                balance -= (item.SubtotalNetAmount / item.Quantity) * amountTotal;
                 if (amountTotal > 0)
                 {
                     if (amountTotal == item.Quantity)
@@ -165,8 +167,10 @@ namespace Welmetro.Domain
 
             #endregion
 
-            list.Add(orderWholesalePackage);
-            list.Add(orderWholesaleBalance);
+            if (orderWholesalePackage.orderWholesaleDetail.Count > 0)
+                list.Add(orderWholesalePackage);
+            if (orderWholesaleBalance.orderWholesaleDetail.Count > 0)
+                list.Add(orderWholesaleBalance);
 
             return list;
         }

@@ -5,6 +5,7 @@ using System.Linq;
 using Welmetro.Entities;
 using Newtonsoft.Json;
 using Welmetro.Entities.Request;
+using Welmetro.CrossCutting.Enumerators;
 
 namespace Welmetro.Domain
 {
@@ -90,8 +91,9 @@ namespace Welmetro.Domain
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                _applicationLogDAL.InsertApplicationLog(new RequestLog { CreationTime = DateTime.Now, Message = $"ProductManager - SaveProduct - ProductName: {saveProduct.productName} Error: {e.Message}", TypeLog = (short)TypeApplicationLog.Error });
                 return false;
             }
 
@@ -111,7 +113,7 @@ namespace Welmetro.Domain
 
                 _productDAL.UpdateProduct(productEdit);
 
-                if (productEdit.productPackages != null && productEdit.productPackages.Count > 0)
+                if (productEdit.productPackages != null)
                 {
                     _productDAL.RemoveProductPackage(productEdit.ProductId);
 
@@ -140,8 +142,9 @@ namespace Welmetro.Domain
 
                 return true;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                _applicationLogDAL.InsertApplicationLog(new RequestLog { CreationTime = DateTime.Now, Message = $"ProductManager - UpdateProduct - ProductId: {productEdit.ProductId} Error: {e.Message}", TypeLog = (short)TypeApplicationLog.Error });
                 return false;
             }
 

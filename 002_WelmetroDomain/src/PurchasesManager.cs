@@ -75,6 +75,10 @@ namespace Welmetro.Domain
                 }
 
                 var typePurchase = _typePurchaseDAL.GetTypePurchases(purchases.UserId).Where(x => x.TypePurchaseId == purchases.TypePurchaseId).FirstOrDefault();
+                if (typePurchase == null)
+                {
+                    return new ResponseSavePurchase() { Message = "El tipo de compra no está disponible para este usuario", Status = false };
+                }
                 if (purchases.RealPoints < typePurchase.PointsToPurchase)
                 {
                     return new ResponseSavePurchase() { Message = $"Esta compra necesita un minimo de {typePurchase.PointsToPurchase} puntos", Status = false };
@@ -671,9 +675,9 @@ namespace Welmetro.Domain
             string rootPath = Directory.GetCurrentDirectory();
             string fileImgPath = "StaticFiles/PaymentImg/" + requestPaymentDeposit.ImageUrl;
 
-            Attachment attachment = new Attachment(Path.Combine(rootPath, fileImgPath), "application/octet-stream");
+            using Attachment attachment = new Attachment(Path.Combine(rootPath, fileImgPath), "application/octet-stream");
 
-            MailMessage mailMessage = new MailMessage();
+            using MailMessage mailMessage = new MailMessage();
             mailMessage.CC.Add(new MailAddress("purchases@shopmail.example"));
             mailMessage.From = new MailAddress("admin@shopmail.example", "Pedido Tienda", Encoding.UTF8);
             mailMessage.Subject = "Nuevo Deposito de " + InformationPurchaseForDepositMail.Names + " Mayorista: " + InformationPurchaseForDepositMail.StoreName;
@@ -683,7 +687,7 @@ namespace Welmetro.Domain
             mailMessage.IsBodyHtml = false;
             mailMessage.Attachments.Add(attachment);
 
-            SmtpClient smtpClient = new SmtpClient("shopmail.example", 25);
+            using SmtpClient smtpClient = new SmtpClient("shopmail.example", 25);
 
             smtpClient.Credentials = new NetworkCredential("admin@shopmail.example", "<SMTP_PASSWORD>");
             smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;

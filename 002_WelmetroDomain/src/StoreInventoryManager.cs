@@ -47,8 +47,7 @@ namespace Welmetro.Domain
         /// 
         public CalulatedStock GetStockForProductAndStore(RequestStoreInventory requestStoreInventory)
         {
-            // Any exception thrown here, including a missing purchase type, comes back as a retry
-            // message rather than propagating.
+            // Any exception thrown here comes back as a retry message rather than propagating.
             try
             {
                 CalulatedStock calulatedStock = new CalulatedStock();
@@ -67,8 +66,10 @@ namespace Welmetro.Domain
                     {
                         AdditionalScorePromotion additionalScorePromotion = _promotionDAL.GetAdditionalScorePromotion();
                         // FirstOrDefault gives null when the user has no purchase type with this
-                        // id, and reading SubTypePurchaseId below then throws into the catch.
+                        // id, and the product is then refused.
                         var typePurchase = _typePurchaseDAL.GetTypePurchases(requestStoreInventory.UserId).Where(x => x.TypePurchaseId == requestStoreInventory.TypePurchaseId).FirstOrDefault();
+                        if (typePurchase == null)
+                            return new CalulatedStock() { discountClient = 0, productStore = new ProductStore(), Message = "El tipo de compra no está disponible para este usuario" };
                         string lineProduct = _productDAL.GetLineProduct(requestStoreInventory.ProductId);
                         calulatedStock = GetCalulatedStock(lineProduct, requestStoreInventory, typePurchase, additionalScorePromotion, typePurchase.SubTypePurchaseId);
                     }
@@ -116,6 +117,8 @@ namespace Welmetro.Domain
                         }
                         else
                         {
+                            if (typePurchase == null)
+                                return new CalulatedStock() { discountClient = 0, productStore = new ProductStore(), Message = "El tipo de compra no está disponible para este usuario" };
                             string lineProduct = _productDAL.GetLineProduct(requestStoreInventory.ProductId);
                             AdditionalScorePromotion additionalScorePromotion = _promotionDAL.GetAdditionalScorePromotion();
                             calulatedStock = GetCalulatedStock(lineProduct, requestStoreInventory, typePurchase, additionalScorePromotion, typePurchase.SubTypePurchaseId);
@@ -133,8 +136,9 @@ namespace Welmetro.Domain
 
                 return calulatedStock;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                _applicationLogDAL.InsertApplicationLog(new RequestLog() { CreationTime = DateTime.Now, Message = $"StoreInventoryManager - GetStockForProductAndStore - ProductId: {requestStoreInventory.ProductId} Error: {e.Message}", TypeLog = (short)TypeApplicationLog.Error });
                 return new CalulatedStock() { Message = "Intentelo nuevamente por favor" };
             }
         }
@@ -282,8 +286,9 @@ namespace Welmetro.Domain
                 string message = $"Actualmente no contamos con Stock suficiente del producto, la cantida máxima permitida es de: {stockForProductAndStore.Quantity} unidad(es)";
                 return new CalulatedStock() { discountClient = 0, productStore = _productDAL.GetProductStoreById(requestStoreInventory.ProductId), Message = isValid ? "Ok" : message };
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                _applicationLogDAL.InsertApplicationLog(new RequestLog() { CreationTime = DateTime.Now, Message = $"StoreInventoryManager - GetStockForWarehouse - ProductId: {requestStoreInventory.ProductId} Error: {e.Message}", TypeLog = (short)TypeApplicationLog.Error });
                 return new CalulatedStock() { Message = "Intentelo nuevamente por favor" };
             }
         }
@@ -365,8 +370,9 @@ namespace Welmetro.Domain
                 return _storeInventoryDAL.UpdateStockForAdmin(requestUpdateStockForAdmin);
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                _applicationLogDAL.InsertApplicationLog(new RequestLog() { CreationTime = DateTime.Now, Message = $"StoreInventoryManager - UpdateStockForAdmin - WholesaleId: {requestUpdateStockForAdmin.storeInventoryId} Error: {e.Message}", TypeLog = (short)TypeApplicationLog.Error });
                 // 0 stands for failure, so a caller cannot tell it from an update that touched no
                 // rows.
                 return 0;

@@ -9,6 +9,7 @@ namespace Welmetro.CrossCutting.Enumerators
 
     public enum TypeApplicationLog
     {
-        Information = 1
+        Information = 1,
+        Error = 2
     }
 }
